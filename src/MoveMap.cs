@@ -32,7 +32,7 @@ public class MoveMap : MonoBehaviour
     {
         if (!GameVars.isOver && !GameVars.PauseCheck)
         {
-            if (GameVars.mouseState == GameVars.MouseStates.Open)
+            if (GameVars.mouseState == GameVars.MouseStates.Default)
             {
                 // The left edge check sits in the same condition, so at the left limit a right key
                 // or drag is still tested below.
