@@ -50,7 +50,7 @@ public class InAppScript : MonoBehaviour
         print("FirstLaunch: "+FirstLaunch);
         
         // An absent key reads as 0, so a new install gets 100 gems and 5 of each bonus. The flag
-        // is set to 2 and written only when SaveSettings runs.
+        // is set to 2 and saved at once, so the gift is given only once.
         if(FirstLaunch == 0)//Если первый запуск игры...
         {
             print("This is first time. Add default amount of bonuses.");
@@ -60,6 +60,7 @@ public class InAppScript : MonoBehaviour
             print("gems first time: "+Unibiller.GetCurrencyBalance("gem"));
             int count = 5;
             AurasCount = FreezesCount = BombsCount = count;
+            SaveSettings();
         }
         else//Если нет, то грузим основные настройки
         {

@@ -275,9 +275,10 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public bool playOnAwake = true;
+        public bool playOnAwake;
         public float volume = 1;
         [SerializeField] bool playing;
+        internal bool awoken;
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
