@@ -261,6 +261,7 @@ public class Menu: MonoBehaviour
                 else
                 {
                     BombRadius.SetActive(false);
+                    isBombActive = false;
                 }
             }
         }

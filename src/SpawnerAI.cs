@@ -330,7 +330,7 @@ public class SpawnerAI : MonoBehaviour
                     CreateMob(Enemies[3], spawnPoint, i);
                 else if (mobCount >= 70 && mobCount < 75)
                     CreateMob(Enemies[5], spawnPoint, i);
-                else if (mobCount >= 82)
+                else if (mobCount >= 75)
                     CreateMob(Enemies[8], spawnPoint, i);
             }
             else if (GameVars.waveNumber == 8)
@@ -341,7 +341,7 @@ public class SpawnerAI : MonoBehaviour
                     CreateMob(Enemies[0], spawnPoint, i);
                 else if (mobCount >= 45 && mobCount < 65)
                     CreateMob(Enemies[3], spawnPoint, i);
-                else if (mobCount > 65)
+                else if (mobCount >= 65)
                     CreateMob(Enemies[5], spawnPoint, i);
             }
             else if (GameVars.waveNumber == 9)
@@ -559,7 +559,7 @@ public class SpawnerAI : MonoBehaviour
                     CreateMob(Enemies[0], spawnPoint[0], i);
                 else if (mobCount >= 15 && mobCount < 35)
                     CreateMob(Enemies[2], spawnPoint[1], i);
-                else if(mobCount > 35)
+                else if(mobCount >= 35)
                     CreateMob(Enemies[4], spawnPoint[0], i, true);
             }
             else if (GameVars.waveNumber == 1)
@@ -568,7 +568,7 @@ public class SpawnerAI : MonoBehaviour
                     CreateMob(Enemies[1], spawnPoint[0], i);
                 else if (mobCount >= 20 && mobCount < 25)
                     CreateMob(Enemies[5], spawnPoint[1], i);
-                else if (mobCount > 25)
+                else if (mobCount >= 25)
                     CreateMob(Enemies[6], spawnPoint[0], i);
             }
             else if (GameVars.waveNumber == 2)

@@ -28,7 +28,7 @@ static class Play
         if (!keepPrefs) PlayerPrefs.DeleteAll();
         Player.BuildScene = Program.Build;
         Application.LoadLevel(scene);
-        Player.Frame();
+        Commands.Frame();
     }
 
     /// Quits and starts again from the saved PlayerPrefs.
