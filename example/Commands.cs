@@ -79,7 +79,7 @@ public static class Commands
                 Player.Run(Number(words, 1));
                 return;
             case "look":
-                foreach (GameObject obj in Objects(true))
+                foreach (GameObject obj in Player.SceneObjects(true))
                 {
                     UILabel label = obj.GetComponent<UILabel>();
                     if (label != null) Console.WriteLine(Path(obj) + ": " + label.text);
@@ -178,22 +178,6 @@ public static class Commands
         catch (ArgumentException e) { Console.WriteLine("cannot send " + words[last] + ": " + e.Message); }
     }
 
-    /// <summary>The open scene's objects in hierarchy order; activeOnly skips inactive branches.</summary>
-    static List<GameObject> Objects(bool activeOnly)
-    {
-        var list = new List<GameObject>();
-        var stack = new Stack<Transform>();
-        for (int i = Player.Roots.Count - 1; i >= 0; i--) stack.Push(Player.Roots[i].transform);
-        while (stack.Count > 0)
-        {
-            Transform t = stack.Pop();
-            if (t == null || (activeOnly && !t.gameObject.activeSelf)) continue;
-            list.Add(t.gameObject);
-            for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
-        }
-        return list;
-    }
-
     static string Path(GameObject go)
     {
         string path = go.name;
@@ -205,7 +189,7 @@ public static class Commands
     static void Inspect(string name)
     {
         bool any = false;
-        foreach (GameObject go in Objects(false))
+        foreach (GameObject go in Player.SceneObjects(false))
         {
             string path = Path(go);
             if (go.name != name && !path.EndsWith("/" + name)) continue;

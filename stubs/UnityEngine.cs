@@ -178,8 +178,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Quaternion rotation = Quaternion.identity;
 
-        public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-
         public Vector3 lossyScale
         {
             get { return parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
