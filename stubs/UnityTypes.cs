@@ -208,7 +208,7 @@ namespace UnityEngine
         /// OnApplicationQuit on every object, then the player ends.
         public static void Quit()
         {
-            foreach (MonoBehaviour b in Player.Behaviours(false))
+            foreach (MonoBehaviour b in Player.Behaviours())
                 Player.Send(b, "OnApplicationQuit", null);
             PlayerPrefs.Save();
             Player.HasQuit = true;
