@@ -27,7 +27,8 @@ public static class MenuScene
         Menu opts = Make.Button("Options", main, 0, 0);
         opts.OptionsWindow = options;
         opts.BackWindow = main;
-        Make.Button("Shop", main, 0, -100).ShopWindow = shop;
+        Menu shopButton = Make.Button("Shop", main, 0, -100);
+        shopButton.ShopWindow = shop;
 
         words.SelectLevel = Make.Label("SelectLevelLabel", levels, 0, 250);
         var levelButtons = new GameObject[7];
@@ -42,22 +43,32 @@ public static class MenuScene
             level.LevelLabel.SetActive(false);
             levelButtons[i] = level.gameObject;
         }
-        Make.Button("Back", levels, 0, -300).BackWindow = main;
+        Menu levelsBack = Make.Button("Back", levels, 0, -300);
+        levelsBack.BackWindow = main;
 
         words.Options = Make.Label("OptionsLabel", options, 0, 250);
         Menu sound = Make.Button("Sound", options, -100, 0);
         sound.MusicSoundButtons = Make.Sprites("sound_on", "sound_off");
         Menu musicButton = Make.Button("Music", options, 100, 0);
         musicButton.MusicSoundButtons = Make.Sprites("music_on", "music_off");
-        Make.Button("Back", options, 0, -300).BackWindow = main;
+        Menu optionsBack = Make.Button("Back", options, 0, -300);
+        optionsBack.BackWindow = main;
 
         gems.CrystalLabel = new[] { Make.Label("GemCount", shop, 0, 250) };
         gems.BombLabel = new[] { Make.Label("BombCount", shop, -200, -100) };
         gems.FreezesLabel = new[] { Make.Label("IceCount", shop, 0, -100) };
         gems.AurasLabel = new[] { Make.Label("AuraCount", shop, 200, -100) };
 
+        // The menu's buttons play a tap from their own source; the Sound setting mutes these.
+        Menu[] tapButtons = { play, opts, shopButton, levelsBack, optionsBack, sound, musicButton };
+        var taps = new AudioSource[tapButtons.Length];
+        for (int i = 0; i < taps.Length; i++)
+        {
+            taps[i] = Make.Audio(tapButtons[i].gameObject, "tap");
+            tapButtons[i].Taps = new[] { taps[i].clip };
+        }
+
         GameObject gm = Make.Obj("_GM", null);
-        AudioSource tap = Make.Audio(gm, "tap");
         Navigation nav = gm.AddComponent<Navigation>();
         nav.LevelWindow = levels;
         nav.BackWindow = main;
@@ -66,7 +77,7 @@ public static class MenuScene
         nav.MusicButton = musicButton.gameObject;
         nav.SoundSprites = sound.MusicSoundButtons;
         nav.MusicSprites = musicButton.MusicSoundButtons;
-        nav.Sounds = new[] { tap };
+        nav.Sounds = taps;
         nav.Music = new[] { music };
     }
 }

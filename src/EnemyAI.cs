@@ -62,7 +62,7 @@ public class EnemyAI : MonoBehaviour
 		TurretAI box = FindBox();
 		if (box != null)
 		{
-			hitTimer += Time.deltaTime;
+			hitTimer += Time.deltaTime * Navigation.timeScaling;
 			if (hitTimer >= 1f)
 			{
 				hitTimer = 0f;

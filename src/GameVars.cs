@@ -141,6 +141,7 @@ public class GameVars : MonoBehaviour
         // level.
         cnt = startCnt = hardLevelWavesCount = waveNumber = killedEnemies = passedEnemies = TurretCount = EnemyCount  = 0;
         isTowerPlaced = upgradeCheck = ErrorText = MenuCheck = lose = isOver = PauseCheck = false;
+        Navigation.panelState = Navigation.smallPanelState = Navigation.PanelStates.Open;
         StaticBaseSprites = BaseSprites;
         BaseLife = 100f;
         waveCooldown = 90;
@@ -489,7 +490,7 @@ public class GameVars : MonoBehaviour
             foreach (var obj in disableObjects)
                 obj.SetActive(false);
 
-            if(Application.loadedLevelName != "HardLevel")
+            if(Application.loadedLevelName != "HardLevel" && Application.loadedLevelName != "Tutorial")
             {
                 // Only the first digit of the level name is stored, so a "Level 12" would save 1.
                 PlayerPrefs.SetInt("GameProgress", int.Parse(System.Text.RegularExpressions.Regex.Match(Application.loadedLevelName, @"\d").Value));

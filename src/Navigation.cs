@@ -138,6 +138,7 @@ public class Navigation : MonoBehaviour
         // timeScale 0 until it is closed.
         if (FirstLaunch && Application.loadedLevelName == "Level 1")
         {
+            FirstLaunch = false;
             TutorialWindow.SetActive(true);
             Menu.tmpObject = LevelButtons;
             GameObject BlackScreen = TutorialWindow.transform.FindChild("BlackScreen").gameObject;
@@ -238,8 +239,8 @@ public class Navigation : MonoBehaviour
 	                State = MenuStates.OnMenu;
 	            }
 	            BackWindow.SetActive(true);
-	            GameObject.Find("UI Root/LevelsBackground/Level 1/Label").GetComponent<UILabel>().text = Words.LevelText + "1";
-	            GameObject.Find("UI Root/LevelsBackground/Level 2/Label").GetComponent<UILabel>().text = Words.LevelText + "2";
+	            LevelWindow.transform.FindChild("Level 1/Label").GetComponent<UILabel>().text = Words.LevelText + "1";
+	            LevelWindow.transform.FindChild("Level 2/Label").GetComponent<UILabel>().text = Words.LevelText + "2";
             }
             else
 	        {

@@ -135,6 +135,7 @@ public class TurretMenu : MonoBehaviour
             else NGUITools.Destroy (obj);
 			
 			pressOnPanelCheck = false;
+			GameVars.mouseState = GameVars.MouseStates.Default;
 		}
 	}
 

@@ -201,8 +201,10 @@ namespace UnityEngine
         {
             get
             {
+                // The language part of LANG, in the enum's order; English for any other.
                 string lang = Environment.GetEnvironmentVariable("LANG") ?? "";
-                return lang.StartsWith("ru") ? SystemLanguage.Russian : SystemLanguage.English;
+                int i = Array.IndexOf(new[] { "en", "ru", "zh", "ko", "ja", "de", "fr", "es", "it", "pt" }, lang.Split('_', '.')[0]);
+                return i < 0 ? SystemLanguage.English : (SystemLanguage)i;
             }
         }
         /// OnApplicationQuit on every object, then the player ends.

@@ -153,6 +153,11 @@ public class ControlTests
         Assert.Equal(824.907f, X("SmallInfoPanel"), 2);
         Play.Run("click SmallPanelButton", "wait 0.6");
         Assert.Equal(420f, X("SmallInfoPanel"), 2);
+
+        // A panel closed before a restart: the new level's panel opens and slides out again.
+        Play.Run("click PanelButton", "click Restart", "click PanelButton", "wait 0.6");
+        Assert.Equal(900f, X("Panel"), 2);
+        Assert.NotNull(GameObject.Find("HelpArrow1"));
     }
 
     [Fact]
@@ -208,6 +213,11 @@ public class ControlTests
         Assert.Equal(-100f, cam.localPosition.x);
         Play.Run("press Background", "move 800 384", "release");
         Assert.Equal(-95f, cam.localPosition.x);
+
+        // A tower dropped off any place ends the drag: the keys scroll again.
+        Build(2, 700, 600);
+        Play.Run("key RightArrow");
+        Assert.Equal(-90f, cam.localPosition.x);
     }
 
     [Fact]

@@ -246,7 +246,7 @@ public class LevelTests
         TurretAI box = GameObject.Find("Tower5(Clone)").GetComponent<TurretAI>();
         GameObject place = box.Ground;
         Assert.Equal(new Vector3(-200, -50, 0), box.transform.localPosition);
-        Play.Run("click Fast", "click Fast", "click Fast", "click Fast", "click NextWave", "wait 3");
+        Play.Run("click Fast", "click Fast", "click Fast", "click Fast", "click NextWave", "wait 2.2");
         GameObject lead = GameVars.EnemyList.OrderByDescending(e => e.transform.localPosition.y).First();
         Vector3 stop = lead.transform.localPosition;
         Assert.InRange(stop.x, -201f, -199f);
@@ -254,11 +254,12 @@ public class LevelTests
         Assert.True(box.healthKorobka < 100);
         Assert.Contains(GameVars.EnemyList, e => e.GetComponent<EnemyHP>().curHP < 100);
         Assert.Null(GameObject.Find("Bullet(Clone)")); // Tower3 hurts without bullets
-        Play.Run("wait 0.5");
+        Play.Run("wait 0.2");
         Assert.Equal(stop, lead.transform.localPosition);
         Assert.DoesNotContain(GameVars.EnemyList, e => e.transform.localPosition.y > -25);
 
-        for (int i = 0; i < 1500 && box; i++) Player.Frame();
+        // The strikes run at game speed, as the walk does: at speed 5 the box is gone within a second.
+        Play.Run("wait 1");
         Assert.False(box);
         Assert.Equal("towerplace", place.tag);
         Assert.True(place.collider.enabled);
@@ -319,6 +320,13 @@ public class LevelTests
         Assert.Equal(200m, Unibiller.GetCurrencyBalance("gem"));
         Assert.Equal(200, PlayerPrefs.GetInt("Crystall"));
         Assert.Equal(5, PlayerPrefs.GetInt("Bomb"));
+
+        // "Tutorial" has no number to save: its win pays once all the same.
+        Play.Start("Tutorial");
+        Play.Run("wait 0.1");
+        GameVars.waveNumber = 10;
+        Play.Run("wait 0.5");
+        Assert.Equal(200m, Unibiller.GetCurrencyBalance("gem"));
     }
 
     // Rules

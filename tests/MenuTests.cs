@@ -47,6 +47,14 @@ public class MenuTests
         Assert.True(Active("MainMenu"));
         Assert.False(Player.HasQuit);
 
+        // Escape back from the level list writes the level labels back.
+        Play.Run("click Play");
+        UILabel label = Play.Get<UILabel>(Levels + "Level 1/Label");
+        label.text = "";
+        Play.Run("key Escape");
+        Assert.Equal("Level 1", label.text);
+        Assert.True(Active("MainMenu"));
+
         Play.Run("key Escape");
         Assert.True(Player.HasQuit);
     }
@@ -76,12 +84,15 @@ public class MenuTests
     {
         Play.Start("Menu");
         Play.Run("click Options");
-        Assert.False(Play.Get<AudioSource>("_GM").mute);
+        AudioSource tap = Play.Get<AudioSource>("Sound");
+        Assert.False(tap.isPlaying || tap.mute);
         Play.Run("click Sound");
+        Assert.True(tap.isPlaying);
+        Assert.Equal("tap", tap.clip.name);
         Assert.Equal("sound_off", Play.Get<UISprite>("Sound").spriteName);
         Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
         Assert.Equal(2, PlayerPrefs.GetInt("Music"));
-        Assert.True(Play.Get<AudioSource>("_GM").mute);
+        Assert.True(tap.mute);
         Assert.False(Play.Get<AudioSource>("UI Root/Camera").mute);
 
         // Read back at the next start: sound stays off, music on.
@@ -91,7 +102,7 @@ public class MenuTests
         Assert.True(Navigation.MusicEnabled);
         Assert.Equal("sound_off", Play.Get<UISprite>("Sound").spriteName);
         Assert.Equal("music_on", Play.Get<UISprite>("Music").spriteName);
-        Assert.True(Play.Get<AudioSource>("_GM").mute);
+        Assert.True(Play.Get<AudioSource>("Sound").mute);
         Assert.False(Play.Get<AudioSource>("UI Root/Camera").mute);
 
         Play.Run("click Music", "click Sound");
@@ -99,7 +110,7 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("Music"));
         Assert.Equal(2, PlayerPrefs.GetInt("Sound"));
         Assert.True(Play.Get<AudioSource>("UI Root/Camera").mute);
-        Assert.False(Play.Get<AudioSource>("_GM").mute);
+        Assert.False(Play.Get<AudioSource>("Sound").mute);
     }
 
     [Fact]
@@ -111,6 +122,9 @@ public class MenuTests
         Assert.Equal("Level 1", Play.Text("LevelText"));
         Assert.True(Play.Get<Navigation>("_GM").TutorialWindow.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        // Once shown, it is spent: a restart in the same run opens none.
+        Play.Run("click Close", "click Restart");
+        Assert.False(Play.Get<Navigation>("_GM").TutorialWindow.activeSelf);
 
         Play.Restart("Menu");
         Play.Run("click Play", "click " + Levels + "Level 1");
@@ -138,6 +152,11 @@ public class MenuTests
             Assert.Equal("Скорость: 1", Play.Text("SpeedText"));
             Assert.Equal("Нажмите кнопку", Play.Text("WaveText"));
             Assert.Equal("Сбросить перезарядку", Play.Text("ResetTextLabel"));
+
+            Environment.SetEnvironmentVariable("LANG", "de_DE.UTF-8");
+            Play.Start("Menu");
+            Play.Run("click Play");
+            Assert.Equal("STUFEN ", Play.Text("SelectLevelLabel"));
         }
         finally
         {
