@@ -84,7 +84,7 @@ public class EnemyHP : MonoBehaviour
 	// Изменяет уровень здоровья
 	public void ChangeHP(float adjust)
 	{
-		// Healing past maxHP clamps to maxHP and leaves the bar scale as it was.
+		// Healing past maxHP clamps to maxHP.
 		if (curHP + adjust > maxHP)
 		{
 			curHP = maxHP;		
@@ -92,8 +92,8 @@ public class EnemyHP : MonoBehaviour
 		else
 		{
 			curHP += adjust;
-			hpBar.transform.localScale = new Vector3(maxBar * (curHP/maxHP), hpBar.transform.localScale.y, hpBar.transform.localScale.z);
 		}
+		hpBar.transform.localScale = new Vector3(maxBar * (curHP/maxHP), hpBar.transform.localScale.y, hpBar.transform.localScale.z);
 	}
 
 	//Замедление башни мороза
@@ -102,6 +102,7 @@ public class EnemyHP : MonoBehaviour
 		if (curHP + adjust > maxHP)
 		{
 			curHP = maxHP;		
+			hpBar.transform.localScale = new Vector3(maxBar, hpBar.transform.localScale.y, hpBar.transform.localScale.z);
 		}
 		else if (towerType == 3)
 		{
@@ -143,6 +144,8 @@ public class EnemyHP : MonoBehaviour
 				tmpCoin.transform.localPosition = this.gameObject.transform.localPosition;
 				tmpCoin.SetActive(true);
 			}
+			else
+				Destroy(tmpCoin);
 			//Смена анимации на уничтожение юнит(я)та
 			if(this.name == "enemy1(Clone)")
 			{

@@ -492,8 +492,9 @@ public class GameVars : MonoBehaviour
 
             if(Application.loadedLevelName != "HardLevel" && Application.loadedLevelName != "Tutorial")
             {
-                // Only the first digit of the level name is stored, so a "Level 12" would save 1.
-                PlayerPrefs.SetInt("GameProgress", int.Parse(System.Text.RegularExpressions.Regex.Match(Application.loadedLevelName, @"\d").Value));
+                // Only the first digit of the level name is stored, so a "Level 12" would save 1;
+                // replaying an earlier level keeps the higher progress.
+                PlayerPrefs.SetInt("GameProgress", System.Math.Max(PlayerPrefs.GetInt("GameProgress"), int.Parse(System.Text.RegularExpressions.Regex.Match(Application.loadedLevelName, @"\d").Value)));
 
                 //Сохранение прогресса игры
                 InAppScript.SaveSettings();

@@ -14,11 +14,17 @@ public class Menu: MonoBehaviour
     /// <summary>
     /// Indexed by the digit parsed from the current level name in the "Next" branch, so entry n
     /// must be the level that follows "Level n"; e.g. "Level 1" yields 1 and loads LevelNames[1],
-    /// "Level 2".
+    /// "Level 2". After the last level, Next goes back to the menu.
     /// </summary>
     public static string[] LevelNames = new string[] {
     "Level 1",
     "Level 2",
+    "Level 3",
+    "Level 4",
+    "Level 5",
+    "Level 6",
+    "Level 7",
+    "Menu",
   };
 
     /// <summary>
@@ -600,10 +606,13 @@ public class Menu: MonoBehaviour
     System.Collections.IEnumerator BonusAuraOnTowers(float time)
     {
         // Saves each tower's stats before boosting so the exact values can be restored; towers
-        // built during the aura are not in the dictionary and keep their values.
+        // built during the aura are not in the dictionary and keep their values. A tower still
+        // under an earlier aura is skipped, so only that aura saves and restores its stats.
         Dictionary<GameObject, float[]> baseStats = new Dictionary<GameObject, float[]>();
         foreach (GameObject tower in GameVars.TurretsList)
         {
+            if (tower.GetComponent<TurretAI>().BonusAura.activeSelf)
+                continue;
             baseStats[tower] = new float[] { tower.GetComponent<TurretAI>().attackSpeed, tower.GetComponent<TurretAI>().Damage };
             tower.GetComponent<TurretAI>().BonusAura.SetActive(true);
             // Attack speed goes up 1.5 times and damage doubles, e.g. 4 damage becomes 8 for the

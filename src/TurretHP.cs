@@ -243,7 +243,7 @@ public class TurretHP : MonoBehaviour {
 			}
 			else if(TurretLevel==4)
 			{
-				UpdateStats(30, 95, 190, 15, 330, 0, 20,  60,250,155);
+				UpdateStats(30, 95, 190, 15, 330, 999, 20,  60,250,155);
 			}
 			else if(TurretLevel==5)
 			{

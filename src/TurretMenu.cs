@@ -108,6 +108,7 @@ public class TurretMenu : MonoBehaviour
 	
         // The radius is tiny, so only colliders right under the tower's pivot are hit.
         Collider[] co = Physics.OverlapSphere(obj.transform.position, 0.05f);
+		foundPlace = false;
 	
 		foreach (Collider c in co) {
 			// Only the first hit collider decides; if that one is not a TowerPlace, foundPlace is
@@ -200,8 +201,7 @@ public class TurretMenu : MonoBehaviour
 					TowerPlace.GetComponent<UISprite> ().spriteName = "podlozhka_arb";
 					TowerPlace.GetComponent<UISprite> ().width = 100;
 					TowerPlace.GetComponent<UISprite> ().height = 100;
-				// For Tower1 the spot itself moves up 15 units, and SellTower does not move it
-				// back.
+				// For Tower1 the spot itself moves up 15 units, and SellTower moves it back.
 				TowerPlace.transform.localPosition = new Vector2 (TowerPlace.transform.localPosition.x, TowerPlace.transform.localPosition.y + 15.0f);
 
 				} else {
@@ -394,6 +394,8 @@ public class TurretMenu : MonoBehaviour
 					g.GetComponent<UISprite> ().spriteName = TowerSpot.name;
 					g.GetComponent<UISprite> ().width = 46;
 					g.GetComponent<UISprite> ().height = 46;
+					if (Tower.name == "Tower1(Clone)")
+						g.transform.localPosition = new Vector2 (g.transform.localPosition.x, g.transform.localPosition.y - 15.0f);
 						
 					break;
 				}
@@ -526,8 +528,8 @@ public class TurretMenu : MonoBehaviour
                     if (Navigation.SoundEnabled)
                     {
                         ass.mute = false;
+                        ass.Play();
                     }
-                    ass.Play();
 
 
                 }

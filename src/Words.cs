@@ -405,7 +405,7 @@ public class Words : MonoBehaviour{
         LevelPauseText = "停止";
         LevelTimeSpeedText = "スピード： ";
         LevelNextWaveText = "次のウェーブ：\n ";
-        LevelWaveText = "次のウェーブ：\n ";
+        LevelWaveText = "ウェーブ：\n ";
         LevelLastWaveText = "最後のウェーブ！";
         HardLevelWaveText = "永遠ゲーム";
 

@@ -64,6 +64,11 @@ public class ControlTests
         Assert.Equal(30f, tower.Damage);
         Assert.Equal(10f, tower.attackSpeed);
         Assert.False(tower.BonusAura.activeSelf);
+
+        // A second aura within the first one's ten seconds leaves the stats as they were.
+        Play.Run("click ResetCooldowns", "click BonusAura", "wait 5", "click ResetCooldowns", "click BonusAura", "wait 10");
+        Assert.Equal(30f, tower.Damage);
+        Assert.Equal(10f, tower.attackSpeed);
     }
 
     [Fact]
@@ -198,6 +203,11 @@ public class ControlTests
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(400f, PlayerPrefs.GetFloat("Player Money"));
+
+        Play.Start("Level 2");
+        GameVars.waveNumber = 10;
+        Play.Run("wait 1", "click Next");
+        Assert.Equal("Level 3", Application.loadedLevelName);
     }
 
     [Fact]

@@ -141,6 +141,11 @@ public class LevelTests
         Assert.Equal("towerplace", place.tag);
         Assert.True(place.collider.enabled);
         Assert.Equal("towerspot", place.GetComponent<UISprite>().spriteName);
+
+        // Tower1 lifts its spot 15 units; selling it puts the spot back.
+        Build(1, 252, 234);
+        Play.Run("click Tower1(Clone)", "click BackDestroy");
+        Assert.Equal(new Vector3(-260, -150, 0), place.transform.localPosition);
     }
 
     [Fact]
@@ -320,6 +325,13 @@ public class LevelTests
         Assert.Equal(200m, Unibiller.GetCurrencyBalance("gem"));
         Assert.Equal(200, PlayerPrefs.GetInt("Crystall"));
         Assert.Equal(5, PlayerPrefs.GetInt("Bomb"));
+
+        // Winning an earlier level again keeps the progress.
+        Play.Start("Level 1", true);
+        Play.Run("wait 0.1");
+        GameVars.waveNumber = 10;
+        Play.Run("wait 0.1");
+        Assert.Equal(2, PlayerPrefs.GetInt("GameProgress"));
 
         // "Tutorial" has no number to save: its win pays once all the same.
         Play.Start("Tutorial");
