@@ -135,7 +135,7 @@ public class EnemyHP : MonoBehaviour
 			GameVars.killedEnemies++;
 			GameVars.waveDelayTimer++;
 			
-			deathSoundGameObject.clip = (AudioClip)deathSounds[Random.Range(0, deathSounds.Length)];
+			deathSoundGameObject.clip = deathSounds[Random.Range(0, deathSounds.Length)];
 			deathSoundGameObject.Play();
 			
 			//Активация монеток

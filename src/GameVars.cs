@@ -264,7 +264,7 @@ public class GameVars : MonoBehaviour
     void CreateAmbientSound()
     {
         GameObject go = NGUITools.AddChild(gameObject);
-        ambient = go.AddComponent<AudioSource>() as AudioSource;
+        ambient = go.AddComponent<AudioSource>();
         ambient.playOnAwake = true;
         ambient.loop = true;
         ambient.volume = 0.5f;

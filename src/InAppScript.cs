@@ -58,8 +58,7 @@ public class InAppScript : MonoBehaviour
             Unibiller.CreditBalance("gem", 100);
             CrystallsCount = (int)Unibiller.GetCurrencyBalance("gem");
             print("gems first time: "+Unibiller.GetCurrencyBalance("gem"));
-            int count = 5;
-            AurasCount = FreezesCount = BombsCount = count;
+            AurasCount = FreezesCount = BombsCount = 5;
             SaveSettings();
         }
         else//Если нет, то грузим основные настройки

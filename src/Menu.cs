@@ -577,8 +577,7 @@ public class Menu: MonoBehaviour
             enm.CurrentSpeed = 0.0f;
             // The instantiated copy replaces enm.IceColb, so each later freeze clones the previous
             // clone.
-            GameObject tmpColb = NGUITools.AddChild(enemy, enm.IceColb);
-            enm.IceColb = tmpColb;
+            enm.IceColb = NGUITools.AddChild(enemy, enm.IceColb);
             enm.IceColb.transform.localPosition = Vector3.zero;
             enm.IceColb.GetComponent<UISprite>().width = enemy.GetComponent<UISprite>().width;
             enm.IceColb.GetComponent<UISprite>().height = enemy.GetComponent<UISprite>().height;

@@ -172,9 +172,8 @@ public class TurretAI : MonoBehaviour {
 							EnemyHP eh=currentTarget.GetComponent<EnemyHP>();
 							if(eh!=null)
 							{
-							eh.ChangeHP(-gameObject.GetComponent<TurretAI>().Damage,gameObject.GetComponent<TurretHP>().towerType);
+							eh.ChangeHP(-Damage,gameObject.GetComponent<TurretHP>().towerType);
 							} 
-							ammo=ammo;
 						}
 						shootTimer=shootCooldown;
 

@@ -174,8 +174,7 @@ public class TurretMenu : MonoBehaviour
 			if (Tower != null) {
 
 			
-				TurretAI Parent = Tower.GetComponent<TurretAI> ();
-				Parent.Ground = TowerPlace;
+				Tower.GetComponent<TurretAI> ().Ground = TowerPlace;
 
                 // The price is charged only at placement, not when the drag starts.
                 GameVars.PlayerMoney -= Tower.GetComponent<TurretAI>().TowerPrice;
@@ -213,9 +212,6 @@ public class TurretMenu : MonoBehaviour
 						}
 				}
 			}
-
-			int level = Tower.GetComponent<TurretHP> ().TurretLevel;
-
 
 			print(TowerSprite.name);
 			// Hides the green/red placement marker once the tower is down.
@@ -261,11 +257,8 @@ public class TurretMenu : MonoBehaviour
 				tmpTower.transform.parent = GameObject.Find ("UI Root").transform;
 				tmpTower.tag = "tmptower";
 				if (Input.GetMouseButton (0)) {
-					UICursor newTower_cursor;
 					if (!tmpTower.GetComponent<UICursor> ())
-						newTower_cursor = tmpTower.AddComponent<UICursor> ();
-					else
-						newTower_cursor = tmpTower.GetComponent<UICursor> ();
+						tmpTower.AddComponent<UICursor> ();
 
 					tmpTower.transform.localScale = new Vector3 (1f, 1f, 1f);
 				}
