@@ -16,11 +16,11 @@ public class EnemyHP : MonoBehaviour
 	public GameObject hpBar;
 
 	public AudioClip[] deathSounds;
-	private AudioSource deathSoundGameObject;
+	private AudioSource deathSource;
 
 	public bool deathCheck;
 
-	private AudioSource enemySoundGameObject;
+	private AudioSource enemySource;
 	
 	private float maxBar;
 	
@@ -77,8 +77,8 @@ public class EnemyHP : MonoBehaviour
 		maxBar = hpBar.transform.localScale.x;
 		tParam = 0f;
 		
-		enemySoundGameObject = GetComponent<EnemyAI>().enemyAudioSource;
-		deathSoundGameObject = GameObject.Find("deathSound").GetComponent<AudioSource>();
+		enemySource = GetComponent<EnemyAI>().enemyAudioSource;
+		deathSource = GameObject.Find("deathSound").GetComponent<AudioSource>();
 	}
 
 	// Изменяет уровень здоровья
@@ -135,8 +135,8 @@ public class EnemyHP : MonoBehaviour
 			GameVars.killedEnemies++;
 			GameVars.waveDelayTimer++;
 			
-			deathSoundGameObject.clip = deathSounds[Random.Range(0, deathSounds.Length)];
-			deathSoundGameObject.Play();
+			deathSource.clip = deathSounds[Random.Range(0, deathSounds.Length)];
+			deathSource.Play();
 			
 			//Активация монеток
 			if(Application.loadedLevelName != "HardLevel")
@@ -174,9 +174,9 @@ public class EnemyHP : MonoBehaviour
 
 		//Включение/Выключение звуков врага при паузе
 		if(GameVars.isOver || Navigation.timeScaling == 0 || !Navigation.SoundEnabled)
-			deathSoundGameObject.mute = true;
+			deathSource.mute = true;
 		else if(!GameVars.isOver || Navigation.timeScaling == 1 || Navigation.SoundEnabled)
-			deathSoundGameObject.mute = false;
+			deathSource.mute = false;
 		
 	}
 
@@ -184,7 +184,7 @@ public class EnemyHP : MonoBehaviour
 	{
 		GameVars.EnemyList.Remove(this.gameObject);
 		GameVars.EnemyCount--;
-		enemySoundGameObject.GetComponent<EnemySound>().EnemiesCount --;
+		enemySource.GetComponent<EnemySound>().EnemiesCount --;
 
 		if(Application.loadedLevelName == "HardLevel" && GameVars.EnemyCount == 0)
 		{

@@ -401,21 +401,21 @@ public class GameVars : MonoBehaviour
 
                 gameObject.GetComponent<AudioSource>().mute = true;
                 ambient.Stop();
-                GameObject lose = UICamera.mainCamera.transform.FindChild("LoseWindow").gameObject;
-                lose.SetActive(true);
+                GameObject loseWindow = UICamera.mainCamera.transform.FindChild("LoseWindow").gameObject;
+                loseWindow.SetActive(true);
 
                 //Анимация во фронт
-                Vector3 position = lose.transform.localPosition;
+                Vector3 position = loseWindow.transform.localPosition;
                 // The window is shifted up 1000 units and then tweened back to its real spot, so
                 // it slides in from above.
                 position.y += 1000;
-                lose.transform.localPosition = position;
+                loseWindow.transform.localPosition = position;
 
                 position.y -= 1000;
-                TweenPosition.Begin(lose, 0.3f, position);
+                TweenPosition.Begin(loseWindow, 0.3f, position);
 
                 if (Navigation.MusicEnabled)
-                    lose.GetComponent<AudioSource>().Play();
+                    loseWindow.GetComponent<AudioSource>().Play();
 
                 if (Application.loadedLevelName == "HardLevel")
                     Navigation.hardLevelInfo = hardLevelWavesCount;

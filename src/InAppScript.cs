@@ -21,7 +21,7 @@ public class InAppScript : MonoBehaviour
     public static int iceCost = 49;
     public static int auraCost = 99;
 
-    InAppShop func;
+    InAppShop shop;
 
     /// <summary>
     /// Wipes every PlayerPrefs key and debits the whole gem balance.
@@ -34,8 +34,8 @@ public class InAppScript : MonoBehaviour
 
     void Start()
     {
-        func = new InAppShop();
-        func.Init();
+        shop = new InAppShop();
+        shop.Init();
         GetSettings();
     }
 

@@ -63,7 +63,7 @@ public class Menu: MonoBehaviour
     public static GameObject[] tmpObject;
     private float buttonCooldown;
     private bool isOnCooldown;
-    private Vector3 tmpGO;
+    private Vector3 panelOpenPos;
 
     void Start()
     {
@@ -495,9 +495,9 @@ public class Menu: MonoBehaviour
             if (Navigation.panelState == Navigation.PanelStates.Open)
             {
                 Navigation.panelState = Navigation.PanelStates.Close;
-                // Remembers the open position so the reopen tween can return there; tmpGO belongs
-                // to this instance, so opening and closing must use the same button.
-                tmpGO = gameObject.transform.parent.gameObject.transform.localPosition;
+                // Remembers the open position so the reopen tween can return there; panelOpenPos
+                // belongs to this instance, so opening and closing must use the same button.
+                panelOpenPos = gameObject.transform.parent.gameObject.transform.localPosition;
                 // Aspect ratios strictly between 8:7 and 16:10 slide the panel to x 900; others,
                 // such as 16:9, go to x 1090.
                 if (((float)Screen.width / (float)Screen.height) > 1.142857f && ((float)Screen.width / (float)Screen.height) < 1.6f)
@@ -512,7 +512,7 @@ public class Menu: MonoBehaviour
             else
             {
                 Navigation.panelState = Navigation.PanelStates.Open;
-                TweenPosition.Begin(gameObject.transform.parent.gameObject, 0.5f, tmpGO);
+                TweenPosition.Begin(gameObject.transform.parent.gameObject, 0.5f, panelOpenPos);
             }
             // The help arrow shows or hides with each toggle.
             HelpArrow = SwitchBoolean(HelpArrow);
@@ -522,13 +522,13 @@ public class Menu: MonoBehaviour
             if (Navigation.smallPanelState == Navigation.PanelStates.Open)
             {
                 Navigation.smallPanelState = Navigation.PanelStates.Close;
-                tmpGO = gameObject.transform.parent.gameObject.transform.localPosition;
+                panelOpenPos = gameObject.transform.parent.gameObject.transform.localPosition;
                 TweenPosition.Begin(gameObject.transform.parent.gameObject, 0.5f, new Vector2(824.907f, gameObject.transform.parent.transform.localPosition.y));
             }
             else
             {
                 Navigation.smallPanelState = Navigation.PanelStates.Open;
-                TweenPosition.Begin(gameObject.transform.parent.gameObject, 0.5f, tmpGO);
+                TweenPosition.Begin(gameObject.transform.parent.gameObject, 0.5f, panelOpenPos);
             }
         }
         // BONUS BUTTONS

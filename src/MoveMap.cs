@@ -65,9 +65,9 @@ public class MoveMap : MonoBehaviour
                             Debug.Log(hit.collider.name);
                             if (hit.collider.name == "Background")
                             {
-                                Vector3 tmpVC = UICamera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
-                                print(tmpVC);
-                                BombRadius.transform.position = tmpVC;
+                                Vector3 bombPos = UICamera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
+                                print(bombPos);
+                                BombRadius.transform.position = bombPos;
                                 Bomb.SetActive(true);
                                 StartCoroutine(BombFly());
                             }

@@ -29,7 +29,7 @@ public class Navigation : MonoBehaviour
     private GameObject InfoPanel;
     private GameObject Panel;
     private GameObject SmallPanel;
-    private float x;
+    private float panelX;
 
     public static PanelStates panelState = PanelStates.Open;
     public enum PanelStates
@@ -283,10 +283,10 @@ public class Navigation : MonoBehaviour
             GameVars.MenuCheck = false;
             GameVars.PauseCheck = false;
             // InfoPanel and SmallPanel get their return x from PlayerPrefs, while Panel uses the
-            // field x. All three are written in the else branch before the panels move, so
+            // field panelX. All three are written in the else branch before the panels move, so
             // resuming without a prior pause would send them to whatever was stored last.
             TweenPosition.Begin(InfoPanel, 0.37f, new Vector2(PlayerPrefs.GetFloat("InfoPanelXCoord"), InfoPanel.transform.localPosition.y));
-            TweenPosition.Begin(Panel, 0.37f, new Vector2(x,Panel.transform.localPosition.y));
+            TweenPosition.Begin(Panel, 0.37f, new Vector2(panelX,Panel.transform.localPosition.y));
             TweenPosition.Begin(SmallPanel, 0.37f, new Vector2(PlayerPrefs.GetFloat("SmallPanelXCoord"), SmallPanel.transform.localPosition.y));
         }
         else if (GameVars.MenuCheck == false)
@@ -301,9 +301,9 @@ public class Navigation : MonoBehaviour
             GameVars.MenuCheck = true;
             PlayerPrefs.SetFloat("InfoPanelXCoord", InfoPanel.transform.localPosition.x);
             TweenPosition.Begin(InfoPanel, 0.37f, new Vector2(-1000, InfoPanel.transform.localPosition.y));
-            // The x is captured before the Panel tween starts, so it holds the resting position
+            // panelX is captured before the Panel tween starts, so it holds the resting position
             // and not a point mid-slide.
-            x = Panel.transform.localPosition.x;
+            panelX = Panel.transform.localPosition.x;
             PlayerPrefs.SetFloat("SmallPanelXCoord", SmallPanel.transform.localPosition.x);
    
             // The panels slide to fixed x positions. Resume sends them back to the values saved

@@ -268,15 +268,15 @@ public class TurretMenu : MonoBehaviour
                 GameVars.mouseState = GameVars.MouseStates.Default;
                 Debug.Log("Places Count" + GameVars.Places.Count);
                 Debug.Log("Not enough place or money! " + GameVars.PlayerMoney + " - " + GameVars.ArrayOfTowers[tmpTowerType - 1].GetComponent<TurretAI>().TowerPrice);
-                AudioSource ass;
+                AudioSource errorSource;
                 if (!gameObject.GetComponent<AudioSource> ())
-					ass = gameObject.AddComponent<AudioSource> ();
+					errorSource = gameObject.AddComponent<AudioSource> ();
 				else
-					ass = GetComponent<AudioSource> ();
-				ass.clip = ErrorSound;
-				ass.volume = 0.5f;
+					errorSource = GetComponent<AudioSource> ();
+				errorSource.clip = ErrorSound;
+				errorSource.volume = 0.5f;
 				if (Navigation.SoundEnabled)
-					ass.Play ();
+					errorSource.Play ();
 			}
 
 				print( gameObject.name);
@@ -511,17 +511,17 @@ public class TurretMenu : MonoBehaviour
                 else
                 {
                     Debug.Log("Not enough money for upgrade");
-                    AudioSource ass;
+                    AudioSource errorSource;
                     if (!gameObject.GetComponent<AudioSource>())
-                        ass = gameObject.AddComponent<AudioSource>();
+                        errorSource = gameObject.AddComponent<AudioSource>();
                     else
-                        ass = GetComponent<AudioSource>();
-                    ass.clip = ErrorSound;
-                    ass.volume = 0.5f;
+                        errorSource = GetComponent<AudioSource>();
+                    errorSource.clip = ErrorSound;
+                    errorSource.volume = 0.5f;
                     if (Navigation.SoundEnabled)
                     {
-                        ass.mute = false;
-                        ass.Play();
+                        errorSource.mute = false;
+                        errorSource.Play();
                     }
 
 
